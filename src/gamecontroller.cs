@@ -310,6 +310,7 @@ public class gamecontroller : MonoBehaviour {
 	/// </summary>
 	public void rewarded_()
 	{
+		isLevelFail = false;
 		Time.timeScale = 1f;
 		main_menu [1].SetActive (false);
 		LevelTime = LevelTime+35f;
