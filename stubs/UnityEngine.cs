@@ -78,8 +78,6 @@ namespace UnityEngine
 
 		public Transform transform { get { return gameObject.transform; } }
 
-		public string tag { get { return gameObject.tag; } }
-
 		public T GetComponent<T> () where T : Component { return gameObject.GetComponent<T> (); }
 	}
 
