@@ -127,8 +127,10 @@ namespace UnityEngine
 		public Vector3 eulerAngles
 		{
 			get { return e; }
-			set { e = new Vector3 ((value.x % 360 + 360) % 360, (value.y % 360 + 360) % 360, (value.z % 360 + 360) % 360); }
+			set { e = new Vector3 (Wrap (value.x), Wrap (value.y), Wrap (value.z)); }
 		}
+
+		static float Wrap (float angle) { return (angle % 360 + 360) % 360; }
 
 		public void Rotate (float x, float y, float z) { eulerAngles = new Vector3 (e.x + x, e.y + y, e.z + z); }
 	}
