@@ -273,6 +273,15 @@ public class GE_Elementals_Demo : MonoBehaviour {
 		else if(m_CurrentParticleIndex < 0)
 			m_CurrentParticleIndex = m_CurrentCategory.Length - 1;
 		//
+		//Empty category: no particle to show, and the indices stay usable for the arrow keys.
+		if (m_CurrentCategory.Length == 0)
+		{
+			m_CurrentParticleIndex = 0;
+			m_Particle.text = string.Empty;
+			if (m_CurrentParticle != null)
+				DestroyObject (m_CurrentParticle);
+			return;
+		}
 		//Particle name (display in the Text UI).
 		m_ParticleName = m_CurrentCategory[m_CurrentParticleIndex].name;
 		// The shown position is 1-based, so index 2 of 5 prefabs reads "(3/5) name".

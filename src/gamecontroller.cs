@@ -312,6 +312,7 @@ public class gamecontroller : MonoBehaviour {
 	{
 		isLevelFail = false;
 		Time.timeScale = 1f;
+		AudioListener.volume = 1;
 		main_menu [1].SetActive (false);
 		LevelTime = LevelTime+35f;
 	}

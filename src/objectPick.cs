@@ -23,7 +23,7 @@ public class objectPick : MonoBehaviour
 		 print (col.gameObject.tag + "sharaaaa");
          // Turning physics back on for the truck lets it drive off with the loaded cargo.
          GameObject.FindGameObjectWithTag ("loadTruck").GetComponent<Rigidbody> ().isKinematic = false;
-		if(mainmenu.lvl <=1 && mainmenu.lvl >= 20)
+		if(mainmenu.lvl >=1 && mainmenu.lvl <= 20)
 			{GameObject.FindGameObjectWithTag ("carne").transform.GetChild (0).gameObject.SetActive (false);}
 
 			collisionManager.ins.craneui.SetActive (false);

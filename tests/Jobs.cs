@@ -203,6 +203,8 @@ public class Jobs
 			truck.GetComponent<objectPick> ().child ();
 			Assert.True (truck.GetChild (level [1]).gameObject.activeSelf);
 		}
+		Run (Hooked + "wait 2\nenter Crane LoadZone\nenter Truck Cargo");
+		Assert.False (Shown ("CraneArm"));
 	}
 
 	[Fact]
