@@ -37,7 +37,7 @@ public class gamecontroller : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("removeads") == 0) {
 			AdsManager.Instance.HideStartappBannerAtTop ();
 		}
-		Screen.sleepTimeout =-1;
+		Screen.sleepTimeout =SleepTimeout.NeverSleep;
 
 		ins = this;
 		isup = false;

@@ -20,7 +20,7 @@ public class mainmenu : MonoBehaviour
 		Time.timeScale = 1f;
 		isplay = false;
 		AdsManager.Instance.ShowStartappStandardBannerAtTop ();
-		Screen.sleepTimeout =-1;
+		Screen.sleepTimeout =SleepTimeout.NeverSleep;
 
 		if (PlayerPrefs.GetInt ("levelsmenu") == 1) 
 		{
