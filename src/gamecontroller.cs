@@ -108,8 +108,8 @@ public class gamecontroller : MonoBehaviour {
 
 		int minutes = Mathf.FloorToInt (LevelTime / 60);
 		// For example, 125.7 seconds shows as 02:05.
-		int secondss = Mathf.FloorToInt (LevelTime - minutes * 60);
-		crntTime.text = string.Format ("{00:00}:{01:00}", minutes , secondss);
+		int seconds = Mathf.FloorToInt (LevelTime - minutes * 60);
+		crntTime.text = string.Format ("{00:00}:{01:00}", minutes , seconds);
 		// Once the time reaches 0 the fail flag is set again every frame, which fail() clears.
 		if (LevelTime > 0) {
 			LevelTime -= Time.deltaTime;
